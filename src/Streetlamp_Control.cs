@@ -114,6 +114,7 @@ namespace JaldeVo
         #region Comunication_serial
         private void connect_serial(string serialPortNr)
         {
+            globalVars.serialPortNr = serialPortNr;
             try
             {
                 serialPort.Encoding = Encoding.GetEncoding(28591);

@@ -1,0 +1,7 @@
+namespace JaldeVo
+{
+    static class globalVars
+    {
+        public static string serialPortNr;
+    }
+}
