@@ -105,9 +105,12 @@ namespace JaldeVo.Tests
         public void WriteReachesTheController(string button, string boxes, string value)
         {
             string[] parts = value.Split('.');
+            string[] names = new string[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
+                names[i] = parts.Length == 1 ? boxes : boxes + (i + 1);
             Form form = Open();
             for (int i = 0; i < parts.Length; i++)
-                Find(form, parts.Length == 1 ? boxes : boxes + (i + 1)).Text = parts[i];
+                Find(form, names[i]).Text = parts[i];
             ((Button)Find(form, button)).PerformClick();
             WaitFor(() => Find(form, "label_success").Visible);
             Assert.Equal("Value written to Controller.", Find(form, "label_success").Text);
@@ -115,7 +118,7 @@ namespace JaldeVo.Tests
 
             form = Open();
             for (int i = 0; i < parts.Length; i++)
-                Assert.Equal(parts[i], Find(form, parts.Length == 1 ? boxes : boxes + (i + 1)).Text);
+                Assert.Equal(parts[i], Find(form, names[i]).Text);
             Close(form);
         }
 
