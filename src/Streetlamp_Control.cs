@@ -907,7 +907,6 @@ namespace JaldeVo
 
             // Encrypt
             encptMessage = Encrypt(SendMessage);
-            serialPort.Write(encptMessage, 0, 16);
 
             try
             {

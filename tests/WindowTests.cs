@@ -24,7 +24,8 @@ namespace JaldeVo.Tests
 
         public void Dispose()
         {
-            controller.Kill();
+            if (!controller.HasExited)
+                controller.Kill();
             controller.WaitForExit();
             File.Delete(Link);
         }
@@ -120,6 +121,20 @@ namespace JaldeVo.Tests
             for (int i = 0; i < parts.Length; i++)
                 Assert.Equal(parts[i], Find(form, names[i]).Text);
             Close(form);
+        }
+
+        [Fact]
+        public void WriteToUnpluggedControllerKeepsTheWindow()
+        {
+            Form form = Open();
+            controller.Kill();
+            controller.WaitForExit();
+            ((Button)Find(form, "button_writeadd")).PerformClick();
+            Thread.Sleep(300);
+            Application.DoEvents();
+            Assert.False(Find(form, "label_success").Visible);
+            CloseDialog(() => Close(form));
+            Assert.True(form.IsDisposed);
         }
 
         [Theory]
