@@ -926,10 +926,19 @@ namespace JaldeVo
         private void button_writeIPadd_Click(object sender, EventArgs e)
         // writing IP address
         {
-            UInt32 tmp = UInt32.Parse(textBox_IPadd_1.Text) * 0x01000000 + 
-                         UInt32.Parse(textBox_IPadd_2.Text) * 0x00010000 + 
-                         UInt32.Parse(textBox_IPadd_3.Text) * 0x00000100 + 
-                         UInt32.Parse(textBox_IPadd_4.Text);           
+            UInt32 tmp;
+            try
+            {
+                tmp = Byte.Parse(textBox_IPadd_1.Text) * 0x01000000u +
+                      Byte.Parse(textBox_IPadd_2.Text) * 0x00010000u +
+                      Byte.Parse(textBox_IPadd_3.Text) * 0x00000100u +
+                      Byte.Parse(textBox_IPadd_4.Text);
+            }
+            catch
+            {
+                MessageBox.Show("Please Enter valid IP address: four numbers in range 0 to 255");
+                return;
+            }
 
             this.label_success.Visible = false;
             send_long(0x10, 0x32, 0x85, tmp);
@@ -939,10 +948,19 @@ namespace JaldeVo
         private void button_writeSubnet_Click(object sender, EventArgs e)
         // writing subnet mask
         {
-            UInt32 tmp = UInt32.Parse(textBox_Subnet_1.Text) * 0x01000000 +
-                         UInt32.Parse(textBox_Subnet_2.Text) * 0x00010000 +
-                         UInt32.Parse(textBox_Subnet_3.Text) * 0x00000100 +
-                         UInt32.Parse(textBox_Subnet_4.Text);
+            UInt32 tmp;
+            try
+            {
+                tmp = Byte.Parse(textBox_Subnet_1.Text) * 0x01000000u +
+                      Byte.Parse(textBox_Subnet_2.Text) * 0x00010000u +
+                      Byte.Parse(textBox_Subnet_3.Text) * 0x00000100u +
+                      Byte.Parse(textBox_Subnet_4.Text);
+            }
+            catch
+            {
+                MessageBox.Show("Please Enter valid subnet mask: four numbers in range 0 to 255");
+                return;
+            }
 
             this.label_success.Visible = false;
             send_long(0x10, 0x32, 0x86, tmp);
@@ -952,10 +970,19 @@ namespace JaldeVo
         private void button_writeGateway_Click(object sender, EventArgs e)
         // writing gateway address
         {
-            UInt32 tmp = UInt32.Parse(textBox_Gateway_1.Text) * 0x01000000 +
-                         UInt32.Parse(textBox_Gateway_2.Text) * 0x00010000 +
-                         UInt32.Parse(textBox_Gateway_3.Text) * 0x00000100 +
-                         UInt32.Parse(textBox_Gateway_4.Text);
+            UInt32 tmp;
+            try
+            {
+                tmp = Byte.Parse(textBox_Gateway_1.Text) * 0x01000000u +
+                      Byte.Parse(textBox_Gateway_2.Text) * 0x00010000u +
+                      Byte.Parse(textBox_Gateway_3.Text) * 0x00000100u +
+                      Byte.Parse(textBox_Gateway_4.Text);
+            }
+            catch
+            {
+                MessageBox.Show("Please Enter valid gateway address: four numbers in range 0 to 255");
+                return;
+            }
 
             this.label_success.Visible = false;
             send_long(0x10, 0x32, 0x87, tmp);
@@ -965,10 +992,19 @@ namespace JaldeVo
         private void button_writeIPadd_slave_Click(object sender, EventArgs e)
         // writing slave IP address
         {
-            UInt32 tmp = UInt32.Parse(textBox_IPslave_1.Text) * 0x01000000 +
-                         UInt32.Parse(textBox_IPslave_2.Text) * 0x00010000 +
-                         UInt32.Parse(textBox_IPslave_3.Text) * 0x00000100 +
-                         UInt32.Parse(textBox_IPslave_4.Text);
+            UInt32 tmp;
+            try
+            {
+                tmp = Byte.Parse(textBox_IPslave_1.Text) * 0x01000000u +
+                      Byte.Parse(textBox_IPslave_2.Text) * 0x00010000u +
+                      Byte.Parse(textBox_IPslave_3.Text) * 0x00000100u +
+                      Byte.Parse(textBox_IPslave_4.Text);
+            }
+            catch
+            {
+                MessageBox.Show("Please Enter valid slave IP address: four numbers in range 0 to 255");
+                return;
+            }
 
             this.label_success.Visible = false;
             send_long(0x10, 0x32, 0x88, tmp);

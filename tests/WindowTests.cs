@@ -138,20 +138,21 @@ namespace JaldeVo.Tests
         }
 
         [Theory]
-        [InlineData("0")]
-        [InlineData("497")]
-        public void DmxAddressOutOfRangeSendsNothing(string address)
+        [InlineData("button_writeadd", "textBox_DMXadd", "0", "10")]
+        [InlineData("button_writeadd", "textBox_DMXadd", "497", "10")]
+        [InlineData("button_writeIPadd", "textBox_IPadd_3", "256", "0")]
+        public void OutOfRangeValueSendsNothing(string button, string box, string value, string stored)
         {
             Form form = Open();
-            Find(form, "textBox_DMXadd").Text = address;
-            Assert.NotNull(CloseDialog(() => ((Button)Find(form, "button_writeadd")).PerformClick()));
+            Find(form, box).Text = value;
+            Assert.NotNull(CloseDialog(() => ((Button)Find(form, button)).PerformClick()));
             Thread.Sleep(300);
             Application.DoEvents();
             Assert.False(Find(form, "label_success").Visible);
             Close(form);
 
             form = Open();
-            Assert.Equal("10", Find(form, "textBox_DMXadd").Text);
+            Assert.Equal(stored, Find(form, box).Text);
             Close(form);
         }
 
