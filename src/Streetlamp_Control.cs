@@ -422,11 +422,14 @@ namespace JaldeVo
                 else
                 {
                     connect_serial(portnr);
-                    this.button_writeadd.Enabled = true;
-                    this.button_writeIPadd.Enabled = true;
-                    this.button_writeSubnet.Enabled = true;
-                    this.button_writeGateway.Enabled = true;
-                    this.button_writeIPadd_slave.Enabled = true;
+                    if (serialPort.IsOpen)
+                    {
+                        this.button_writeadd.Enabled = true;
+                        this.button_writeIPadd.Enabled = true;
+                        this.button_writeSubnet.Enabled = true;
+                        this.button_writeGateway.Enabled = true;
+                        this.button_writeIPadd_slave.Enabled = true;
+                    }
                 }
 
             }

@@ -53,6 +53,11 @@ namespace System.IO.Ports
             container.Add(this);
         }
 
+        public bool IsOpen
+        {
+            get { return writer != null; }
+        }
+
         public int BytesToRead
         {
             get { lock (received) return received.Count; }
