@@ -803,7 +803,7 @@ namespace JaldeVo
 
 
 
-        private void button_StartUpgrade_Click(object sender, EventArgs e)
+        private void button_writeadd_Click(object sender, EventArgs e)
         // writing DMX address
         {
             UInt32 tmp;
@@ -1142,7 +1142,7 @@ namespace JaldeVo
             resources.ApplyResources(this.button_writeadd, "button_writeadd");
             this.button_writeadd.Name = "button_writeadd";
             this.button_writeadd.UseVisualStyleBackColor = true;
-            this.button_writeadd.Click += new System.EventHandler(this.button_StartUpgrade_Click);
+            this.button_writeadd.Click += new System.EventHandler(this.button_writeadd_Click);
             // 
             // label16
             // 
