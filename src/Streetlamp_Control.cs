@@ -162,108 +162,108 @@ namespace JaldeVo
         private void lookupserial()
         // called after serial receive, processes the valid messages.
         {
-            byte[] myEncData = new byte[16];
             byte[] myUnEncData = new byte[16];
+            byte[] myEncData = new byte[16];
             UInt32 sum = 0;
             Byte i = 0;
             if (AppBL_State == 0)
             {
                 if (serialPort.BytesToRead > 15)
                 {
-                    serialPort.Read(myUnEncData, 0, 16);
-                    myEncData = Decrypt(myUnEncData);
+                    serialPort.Read(myEncData, 0, 16);
+                    myUnEncData = Decrypt(myEncData);
 
                     serialPort.DiscardInBuffer();
-                    if (myEncData[1] == 0x31)
+                    if (myUnEncData[1] == 0x31)
                     {
 
                         for (i = 0; i <= 14; i++)
                         {
-                            sum += myEncData[i];
+                            sum += myUnEncData[i];
                             if (sum > 255)
                             {
                                 sum -= 256;
                             }
-                            if (sum < myEncData[i])
+                            if (sum < myUnEncData[i])
                                 sum++; // add carry
                         }
 
                         Byte checksum = (Byte)sum;
                         checksum = (byte)~checksum; //invert check sum
-                        if (myEncData[15] == checksum)
+                        if (myUnEncData[15] == checksum)
                         {
-                            if (myEncData[2] == 0xA2)
+                            if (myUnEncData[2] == 0xA2)
                             {
-                                UInt64 swversion = myEncData[3] * 256UL*256*256 + myEncData[4] * 256UL * 256 + myEncData[5] * 256UL + myEncData[6] ;
+                                UInt64 swversion = myUnEncData[3] * 256UL*256*256 + myUnEncData[4] * 256UL * 256 + myUnEncData[5] * 256UL + myUnEncData[6] ;
                                 textBox_swversion.Text = swversion.ToString();
 
                             }
-                            if (myEncData[2] == 0xA1)
+                            if (myUnEncData[2] == 0xA1)
                             {
-                                UInt64 serial = myEncData[3] * 256UL*256*256 + myEncData[4] * 256UL * 256 + myEncData[5] * 256UL + myEncData[6];
+                                UInt64 serial = myUnEncData[3] * 256UL*256*256 + myUnEncData[4] * 256UL * 256 + myUnEncData[5] * 256UL + myUnEncData[6];
                                 textBox_serial1.Text = serial.ToString();
 
                             }
 
-                            if (myEncData[2] == 0x80)
+                            if (myUnEncData[2] == 0x80)
                             {
-                                UInt64 DMXaddress = 1 + myEncData[3] * 256UL*256*256 + myEncData[4] * 256UL * 256 + myEncData[5] * 256UL + myEncData[6];
+                                UInt64 DMXaddress = 1 + myUnEncData[3] * 256UL*256*256 + myUnEncData[4] * 256UL * 256 + myUnEncData[5] * 256UL + myUnEncData[6];
                                 textBox_DMXadd.Text = DMXaddress.ToString();
                             }
 
-                            if (myEncData[2] == 0x85) // IP address
+                            if (myUnEncData[2] == 0x85) // IP address
                             {
                                 UInt64 ipdbg;
-                                ipdbg = myEncData[3];
+                                ipdbg = myUnEncData[3];
                                 textBox_IPadd_1.Text = ipdbg.ToString();
-                                ipdbg = myEncData[4];
+                                ipdbg = myUnEncData[4];
                                 textBox_IPadd_2.Text = ipdbg.ToString();
-                                ipdbg = myEncData[5];
+                                ipdbg = myUnEncData[5];
                                 textBox_IPadd_3.Text = ipdbg.ToString();
-                                ipdbg = myEncData[6] ;
+                                ipdbg = myUnEncData[6] ;
                                 textBox_IPadd_4.Text = ipdbg.ToString();
 
                             }
 
-                            if (myEncData[2] == 0x86) // Subnet address
+                            if (myUnEncData[2] == 0x86) // Subnet address
                             {
                                 UInt64 ipdbg;
-                                ipdbg = myEncData[3];
+                                ipdbg = myUnEncData[3];
                                 textBox_Subnet_1.Text = ipdbg.ToString();
-                                ipdbg = myEncData[4];
+                                ipdbg = myUnEncData[4];
                                 textBox_Subnet_2.Text = ipdbg.ToString();
-                                ipdbg = myEncData[5];
+                                ipdbg = myUnEncData[5];
                                 textBox_Subnet_3.Text = ipdbg.ToString();
-                                ipdbg = myEncData[6];
+                                ipdbg = myUnEncData[6];
                                 textBox_Subnet_4.Text = ipdbg.ToString();
 
                             }
 
-                            if (myEncData[2] == 0x87) // Gateway address
+                            if (myUnEncData[2] == 0x87) // Gateway address
                             {
                                 UInt64 ipdbg;
-                                ipdbg = myEncData[3];
+                                ipdbg = myUnEncData[3];
                                 textBox_Gateway_1.Text = ipdbg.ToString();
-                                ipdbg = myEncData[4];
+                                ipdbg = myUnEncData[4];
                                 textBox_Gateway_2.Text = ipdbg.ToString();
-                                ipdbg = myEncData[5];
+                                ipdbg = myUnEncData[5];
                                 textBox_Gateway_3.Text = ipdbg.ToString();
-                                ipdbg = myEncData[6];
+                                ipdbg = myUnEncData[6];
                                 textBox_Gateway_4.Text = ipdbg.ToString();
 
                             }
 
-                            if (myEncData[2] == 0x88) // slave address
+                            if (myUnEncData[2] == 0x88) // slave address
                             {
                                 this.panel_slaveAddr.Visible = true;
                                 UInt64 ipdbg;
-                                ipdbg = myEncData[3];
+                                ipdbg = myUnEncData[3];
                                 textBox_IPslave_1.Text = ipdbg.ToString();
-                                ipdbg = myEncData[4];
+                                ipdbg = myUnEncData[4];
                                 textBox_IPslave_2.Text = ipdbg.ToString();
-                                ipdbg = myEncData[5];
+                                ipdbg = myUnEncData[5];
                                 textBox_IPslave_3.Text = ipdbg.ToString();
-                                ipdbg = myEncData[6];
+                                ipdbg = myUnEncData[6];
                                 textBox_IPslave_4.Text = ipdbg.ToString();
 
                             }
@@ -273,44 +273,44 @@ namespace JaldeVo
 
 
                     }
-                    if (myEncData[1] == 0x32)
+                    if (myUnEncData[1] == 0x32)
                     {
                         for (i = 0; i <= 14; i++)
                         {
-                            sum += myEncData[i];
+                            sum += myUnEncData[i];
                             if (sum > 255)
                             {
                                 sum -= 256;
                             }
-                            if (sum < myEncData[i])
+                            if (sum < myUnEncData[i])
                                 sum++; // add carry
                         }
 
                         Byte checksum = (Byte)sum;
                         checksum = (byte)~checksum; //invert check sum
-                        if ((myEncData[15] == checksum)&&(myEncData[2] != 0x80))
+                        if ((myUnEncData[15] == checksum)&&(myUnEncData[2] != 0x80))
                         {
                             sum = 0;
                         }
                     }
-                    if (myEncData[1] == 0x30)
+                    if (myUnEncData[1] == 0x30)
                     {
                         for (i = 0; i <= 14; i++)
                         {
-                            sum += myEncData[i];
+                            sum += myUnEncData[i];
                             if (sum > 255)
                             {
                                 sum -= 256;
                             }
-                            if (sum < myEncData[i])
+                            if (sum < myUnEncData[i])
                                 sum++; // add carry
                         }
 
                         Byte checksum = (Byte)sum;
                         checksum = (byte)~checksum; //invert check sum
-                        if (myEncData[15] == checksum)
+                        if (myUnEncData[15] == checksum)
                         {
-                            if (myEncData[2] == 0x42)
+                            if (myUnEncData[2] == 0x42)
                             {
                                 this.label_success.Text = "Value written to Controller.";
                                 this.label_success.Visible = true;
