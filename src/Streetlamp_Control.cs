@@ -213,58 +213,38 @@ namespace JaldeVo
 
                             if (myUnEncData[2] == 0x85) // IP address
                             {
-                                UInt64 ipdbg;
-                                ipdbg = myUnEncData[3];
-                                textBox_IPadd_1.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[4];
-                                textBox_IPadd_2.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[5];
-                                textBox_IPadd_3.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[6] ;
-                                textBox_IPadd_4.Text = ipdbg.ToString();
+                                textBox_IPadd_1.Text = myUnEncData[3].ToString();
+                                textBox_IPadd_2.Text = myUnEncData[4].ToString();
+                                textBox_IPadd_3.Text = myUnEncData[5].ToString();
+                                textBox_IPadd_4.Text = myUnEncData[6].ToString();
 
                             }
 
                             if (myUnEncData[2] == 0x86) // Subnet address
                             {
-                                UInt64 ipdbg;
-                                ipdbg = myUnEncData[3];
-                                textBox_Subnet_1.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[4];
-                                textBox_Subnet_2.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[5];
-                                textBox_Subnet_3.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[6];
-                                textBox_Subnet_4.Text = ipdbg.ToString();
+                                textBox_Subnet_1.Text = myUnEncData[3].ToString();
+                                textBox_Subnet_2.Text = myUnEncData[4].ToString();
+                                textBox_Subnet_3.Text = myUnEncData[5].ToString();
+                                textBox_Subnet_4.Text = myUnEncData[6].ToString();
 
                             }
 
                             if (myUnEncData[2] == 0x87) // Gateway address
                             {
-                                UInt64 ipdbg;
-                                ipdbg = myUnEncData[3];
-                                textBox_Gateway_1.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[4];
-                                textBox_Gateway_2.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[5];
-                                textBox_Gateway_3.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[6];
-                                textBox_Gateway_4.Text = ipdbg.ToString();
+                                textBox_Gateway_1.Text = myUnEncData[3].ToString();
+                                textBox_Gateway_2.Text = myUnEncData[4].ToString();
+                                textBox_Gateway_3.Text = myUnEncData[5].ToString();
+                                textBox_Gateway_4.Text = myUnEncData[6].ToString();
 
                             }
 
                             if (myUnEncData[2] == 0x88) // slave address
                             {
                                 this.panel_slaveAddr.Visible = true;
-                                UInt64 ipdbg;
-                                ipdbg = myUnEncData[3];
-                                textBox_IPslave_1.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[4];
-                                textBox_IPslave_2.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[5];
-                                textBox_IPslave_3.Text = ipdbg.ToString();
-                                ipdbg = myUnEncData[6];
-                                textBox_IPslave_4.Text = ipdbg.ToString();
+                                textBox_IPslave_1.Text = myUnEncData[3].ToString();
+                                textBox_IPslave_2.Text = myUnEncData[4].ToString();
+                                textBox_IPslave_3.Text = myUnEncData[5].ToString();
+                                textBox_IPslave_4.Text = myUnEncData[6].ToString();
 
                             }
                             else
